@@ -1,0 +1,231 @@
+using Com.Gainsight.PX.Mobile;
+using Java.Util;
+using Newtonsoft.Json.Linq;
+
+namespace LanveDex;
+public class ObjectExtension
+{
+    public static IDictionary<String, Java.Lang.Object> ToIDictionaryWithJavaObject(Dictionary<string, object> properties)
+    {
+        IDictionary<String, Java.Lang.Object> iDictionary = new Dictionary<String, Java.Lang.Object>();
+        if (properties != null)
+        {
+            foreach (KeyValuePair<string, object> keyValue in properties)
+            {
+                if (keyValue.Value != null)
+                {
+                    if (keyValue.Value is string value)
+                    {
+                        iDictionary.Add(keyValue.Key, value);
+                    }
+                    else if (keyValue.Value is int i)
+                    {
+                        iDictionary.Add(keyValue.Key, i);
+                    }
+                    else if (keyValue.Value is long l)
+                    {
+                        iDictionary.Add(keyValue.Key, l);
+                    }
+                    else if (keyValue.Value is double d)
+                    {
+                        iDictionary.Add(keyValue.Key, d);
+                    }
+                    else if (keyValue.Value is bool b)
+                    {
+                        iDictionary.Add(keyValue.Key, b);
+                    }
+                    else if (keyValue.Value is DateTime dateTime)
+                    {
+                        string s = dateTime.ToString();
+                        iDictionary.Add(keyValue.Key, s);
+                    }
+                    else if (keyValue.Value is JObject jsonObject)
+                    {
+                        iDictionary.Add(keyValue.Key, ToIDictionaryWithJavaObject(jsonObject));
+                    }
+                    else if (keyValue.Value is JArray jsonArray)
+                    {
+                        iDictionary.Add(keyValue.Key, ToIDictionaryWithJavaObject(jsonArray));
+                    }
+                }
+            }
+        }
+        return iDictionary;
+    }
+
+    private static ArrayList ToIDictionaryWithJavaObject(JArray jArray)
+    {
+        ArrayList list = new();
+        foreach(var  keyValue in jArray) 
+        {
+            if (keyValue.Type.ToString().Equals("String"))
+            {
+                list.Add((string)keyValue);
+            }
+            else if (keyValue.Type.ToString().Equals("Integer"))
+            {
+                list.Add((int)keyValue);
+            }
+            else if (keyValue.Type.ToString().Equals("Long"))
+            {
+                list.Add((long)keyValue);
+            }
+            else if (keyValue.Type.ToString().Equals("Float"))
+            {
+                list.Add((float)keyValue);
+            }
+            else if (keyValue.Type.ToString().Equals("Boolean"))
+            {
+                list.Add((bool)keyValue);
+            }
+            else if (keyValue is JObject)
+            {
+                list.Add(ToIDictionaryWithJavaObject((JObject)keyValue));
+            }
+            else if (keyValue is JArray)
+            {
+                list.Add(ToIDictionaryWithJavaObject((JArray)keyValue));
+            }
+        }
+        return list;
+    }
+    private static ValueMap ToIDictionaryWithJavaObject(JObject jObject)
+    {
+        ValueMap map = new();
+        foreach (KeyValuePair<string,JToken?> keyValue in jObject)
+        {
+            if (keyValue.Value != null)
+            {
+                if (keyValue.Value.Type.ToString().Equals("String"))
+                {
+                    map.Put(keyValue.Key, (string)keyValue.Value);
+                }
+                else if (keyValue.Value.Type.ToString().Equals("Integer"))
+                {
+                    map.Put(keyValue.Key, (int)keyValue.Value);
+                }
+                else if (keyValue.Value.Type.ToString().Equals("Long"))
+                {
+                    map.Put(keyValue.Key, (long)keyValue.Value);
+                }
+                else if (keyValue.Value.Type.ToString().Equals("Float"))
+                {
+                    map.Put(keyValue.Key, (float)keyValue.Value);
+                }
+                else if (keyValue.Value.Type.ToString().Equals("Boolean"))
+                {
+                    map.Put(keyValue.Key, (bool)keyValue.Value);
+                }
+                else if (keyValue.Value is JObject)
+                {
+                    map.Put(keyValue.Key, ToIDictionaryWithJavaObject((JObject)keyValue.Value));
+                }
+                else if (keyValue.Value is JArray)
+                {
+                    map.Put(keyValue.Key, ToIDictionaryWithJavaObject((JArray)keyValue.Value));
+                }
+            }
+        }
+        return map;
+    }
+
+    internal static Dictionary<string, object>? JsonToDictionary(JObject? properties)
+    {
+        Dictionary<String, object> iDictionary = new Dictionary<String, object>();
+        if (properties != null)
+        {
+            foreach (KeyValuePair<string, JToken?> keyValue in properties)
+            {
+                if (keyValue.Value != null)
+                {
+                    if (keyValue.Value.Type.ToString().Equals("String"))
+                    {
+                        iDictionary.Add(keyValue.Key, (string)keyValue.Value);
+                    }
+                    else if (keyValue.Value.Type.ToString().Equals("Integer"))
+                    {
+                        iDictionary.Add(keyValue.Key, (int)keyValue.Value);
+                    }
+                    else if (keyValue.Value.Type.ToString().Equals("Long"))
+                    {
+                        iDictionary.Add(keyValue.Key, (long)keyValue.Value);
+                    }
+                    else if (keyValue.Value.Type.ToString().Equals("Float"))
+                    {
+                        iDictionary.Add(keyValue.Key, (float)keyValue.Value);
+                    }
+                    else if (keyValue.Value.Type.ToString().Equals("Boolean"))
+                    {
+                        iDictionary.Add(keyValue.Key, (bool)keyValue.Value);
+                    }
+                    else if (keyValue.Value is JObject jsonObject)
+                    {
+                        iDictionary.Add(keyValue.Key, JsonToDictionary(jsonObject));
+                    }
+                    else if (keyValue.Value is JArray)
+                    {
+                        iDictionary.Add(keyValue.Key, JsonToDictionary((JArray)keyValue.Value));
+                    }
+                    else
+                    {
+                        Console.WriteLine("Unhandled: key-" + keyValue.Key + ", objType-" + keyValue.Value.Type.ToString());
+                    }
+                }
+            }
+        }
+        return iDictionary;
+    }
+
+    internal static List<object> JsonToDictionary(JArray jArray)
+    {
+        List<object> list = new List<object>();
+        foreach (var keyValue in jArray)
+        {
+            if (keyValue.Type.ToString().Equals("String"))
+            {
+                list.Add((string)keyValue);
+            }
+            else if (keyValue.Type.ToString().Equals("Integer"))
+            {
+                list.Add((int)keyValue);
+            }
+            else if (keyValue.Type.ToString().Equals("Long"))
+            {
+                list.Add((long)keyValue);
+            }
+            else if (keyValue.Type.ToString().Equals("Float"))
+            {
+                list.Add((float)keyValue);
+            }
+            else if (keyValue.Type.ToString().Equals("Boolean"))
+            {
+                list.Add((bool)keyValue);
+            }
+            else if (keyValue is JObject)
+            {
+                list.Add(JsonToDictionary((JObject)keyValue));
+            }
+            else if (keyValue is JArray)
+            {
+                list.Add(JsonToDictionary((JArray) keyValue));
+            }
+        }
+        return list;
+    }
+
+    public static Dictionary<string, object>? ValueMapToDictionary(ValueMap? properties)
+    {
+        if(properties != null)
+        {
+            return JsonToDictionary( JObject.Parse (properties.ToJsonObject()?.ToString()));
+        }
+        return null;
+    }
+
+    public static Java.Util.Date ConvertToDate(DateTime date)
+    {
+        Calendar calendar = Calendar.Instance;
+        calendar.Set(date.Year, date.Month-1, date.Day, date.Hour, date.Minute, date.Second);
+        return calendar.Time;
+    }
+}
