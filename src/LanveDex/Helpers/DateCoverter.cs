@@ -1,4 +1,6 @@
+#if __IOS__
 using Foundation;
+#endif
 using System;
 
 namespace LanveDex

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Runtime.InteropServices;
+#if __IOS__
 using ObjCRuntime;
+#endif
 
 namespace LanveDex
 {

@@ -3,9 +3,9 @@ using Java.Util;
 using Newtonsoft.Json.Linq;
 
 namespace LanveDex;
-public class ObjectExtension
+public static class ObjectExtension
 {
-    public static IDictionary<String, Java.Lang.Object> ToIDictionaryWithJavaObject(Dictionary<string, object> properties)
+    public static IDictionary<String, Java.Lang.Object> ToIDictionaryWithJavaObject(this Dictionary<string, object> properties)
     {
         IDictionary<String, Java.Lang.Object> iDictionary = new Dictionary<String, Java.Lang.Object>();
         if (properties != null)
@@ -213,7 +213,7 @@ public class ObjectExtension
         return list;
     }
 
-    public static Dictionary<string, object>? ValueMapToDictionary(ValueMap? properties)
+    public static Dictionary<string, object>? ValueMapToDictionary(this ValueMap? properties)
     {
         if(properties != null)
         {
@@ -222,7 +222,7 @@ public class ObjectExtension
         return null;
     }
 
-    public static Java.Util.Date ConvertToDate(DateTime date)
+    public static Java.Util.Date ConvertToDate(this DateTime date)
     {
         Calendar calendar = Calendar.Instance;
         calendar.Set(date.Year, date.Month-1, date.Day, date.Hour, date.Minute, date.Second);

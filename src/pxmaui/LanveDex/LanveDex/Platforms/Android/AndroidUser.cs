@@ -1,5 +1,4 @@
 using System;
-using Android.Runtime;
 
 using Com.Gainsight.PX.Mobile;
 

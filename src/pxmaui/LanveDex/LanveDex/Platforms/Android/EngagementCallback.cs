@@ -1,6 +1,5 @@
 using Com.Gainsight.PX.Mobile;
 using System;
-using Android.Runtime;
 using Java.Lang;
 using System.Collections.Generic;
 using Exception = System.Exception;

@@ -6,13 +6,11 @@ using Android.Content;
 using Android.App;
 using Android.Net;
 using Android;
-using Android.Runtime;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Microsoft.Maui.ApplicationModel;
 using Com.Gainsight.PX.Mobile;
 
-using Java.Interop;
 
 namespace LanveDex
 {
@@ -62,7 +60,7 @@ namespace LanveDex
             {
                 mbuilder.Proxy(configuration.Proxy);
             }
-            else if (configuration.Host == PXConnectionHost.Global)
+            else if (configuration.Host == PXConnectionHost.Us)
             {
                 mbuilder.PxHost(Com.Gainsight.PX.Mobile.GainsightPX.PXHost.Us);
             }
