@@ -52,7 +52,7 @@ namespace LanveDex
             mbuilder.ReadTimeout((long)1, TimeUnit.Seconds);
             mbuilder.MaxQueueSize(configuration.MaxQueueSize);
             mbuilder.FlushQueueSize(configuration.FlushQueueSize);
-            mbuilder.FlushInterval(configuration.FlushQueueSize, TimeUnit.Seconds);
+            mbuilder.FlushInterval(configuration.FlushInterval, TimeUnit.Seconds);
             mbuilder.EngagementCallback(new EngagementCallback(engagementCallback));
             mbuilder.LogLevel(AndroidLogLevel);
             
@@ -73,6 +73,7 @@ namespace LanveDex
             }
 
             androidInstance = mbuilder.Build();
+            androidInstance.SetEnable(configuration.Enable);
 
             Com.Gainsight.PX.Mobile.GainsightPX.SetSingletonInstance(androidInstance);
             handler.OnCompleted();
