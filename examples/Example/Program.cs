@@ -2,7 +2,7 @@
 // as JSON lines by the stand-in SDK, and kept in its Sent list.
 using LanveDex;
 using Newtonsoft.Json.Linq;
-using Native = Com.Gainsight.PX.Mobile;
+using Mobile = Com.Gainsight.PX.Mobile;
 
 void Completion(string method, Dictionary<string, object> properties, string error) =>
     Console.WriteLine($"completion: {method} {(error == null ? "ok" : "error: " + error)}");
@@ -21,13 +21,13 @@ GainsightPX.CustomEvent("Purchase", new Dictionary<string, object>
 GainsightPX.Screen("Checkout", "CheckoutPage", new Dictionary<string, object> { ["step"] = 2 }, Completion);
 
 // the user taps the button of an engagement that the SDK showed on the checkout screen
-var scope = new Native.ScreenEventData("Checkout");
+var scope = new Mobile.ScreenEventData("Checkout");
 scope.PutScreenClass("CheckoutPage");
-Native.GainsightPX.Instance.ActOnEngagement(new Native.EngagementMetaData
+Mobile.GainsightPX.Instance.ActOnEngagement(new Mobile.EngagementMetaData
 {
     EngagementId = "e-1", EngagementName = "Welcome", ActionText = "Go", ActionType = "link",
-    ActionData = "app://offers", Scope = scope, Params = new Native.ValueMap().Put("source", "example")
+    ActionData = "app://offers", Scope = scope, Params = new Mobile.ValueMap().Put("source", "example")
 });
 
 GainsightPX.Flush(Completion);
-Console.WriteLine($"sent: {Native.GainsightPX.Sent.Count} events");
+Console.WriteLine($"sent: {Mobile.GainsightPX.Sent.Count} events");
