@@ -182,8 +182,8 @@ public class GainsightPXTests : IDisposable
         JObject properties = SentProperties("Purchase", new Dictionary<string, object>
         {
             ["item"] = "book", ["count"] = 2, ["price"] = 9.5, ["gift"] = true, ["at"] = date,
-            ["cart"] = JObject.Parse("{\"ids\": [4, 5], \"coupon\": {\"code\": \"X\"}}"),
-            ["tags"] = JArray.Parse("[\"new\", {\"code\": 7}]")
+            ["cart"] = JObject.Parse("{\"ids\": [4, 5], \"coupon\": {\"code\": \"X\"}, \"at\": 1700000000000}"),
+            ["tags"] = JArray.Parse("[\"new\", {\"code\": 7}, 1700000000000]")
         });
 
         Assert.Equal(("book", 2, 9.5, true), ((string)properties["item"], (int)properties["count"], (double)properties["price"], (bool)properties["gift"]));
@@ -191,6 +191,7 @@ public class GainsightPXTests : IDisposable
         Assert.Equal("X", (string)properties["cart"]["coupon"]["code"]);
         Assert.Equal(5, (int)properties["cart"]["ids"][1]);
         Assert.Equal(7, (int)properties["tags"][1]["code"]);
+        Assert.Equal((1700000000000L, 1700000000000L), ((long)properties["cart"]["at"], (long)properties["tags"][2]));
     }
 
     [Fact]
@@ -247,7 +248,9 @@ public class GainsightPXTests : IDisposable
         Initialize();
         var scope = new Mobile.ScreenEventData("Home");
         scope.PutScreenClass("HomePage");
-        var nested = new Mobile.ValueMap().Put("level", 2);
+        var ids = new Java.Util.ArrayList();
+        ids.Add(1700000000000L);
+        var nested = new Mobile.ValueMap().Put("ids", ids).Put("level", 2).Put("at", 1700000000000L).Put("when", "2024-05-01T08:30:00Z");
         var engagement = new Mobile.EngagementMetaData
         {
             EngagementId = "e1", EngagementName = "Welcome", ActionText = "Go", ActionType = "link", ActionData = "app://go",
@@ -261,7 +264,8 @@ public class GainsightPXTests : IDisposable
         Assert.Equal("e1/Welcome/Go/link/app://go", string.Join("/", received.EngagementId, received.EngagementName, received.ActionText, received.ActionType, received.ActionData));
         Assert.Equal(("Home", "HomePage"), (received.Scope.ScreenName, received.Scope.ScreenClass));
         Assert.Equal("tour", received.Params["source"]);
-        Assert.Equal(2, ((Dictionary<string, object>)received.Params["step"])["level"]);
+        var step = (Dictionary<string, object>)received.Params["step"];
+        Assert.Equal((2, 1700000000000L, 1700000000000L, "2024-05-01T08:30:00Z"), (step["level"], step["at"], ((List<object>)step["ids"])[0], step["when"]));
     }
 
     [Fact]

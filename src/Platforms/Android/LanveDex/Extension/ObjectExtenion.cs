@@ -1,5 +1,6 @@
 using Com.Gainsight.PX.Mobile;
 using Java.Util;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace LanveDex;
@@ -62,11 +63,11 @@ public static class ObjectExtension
             {
                 list.Add((string)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Integer"))
+            else if (keyValue.Type.ToString().Equals("Integer") && (long)keyValue is >= int.MinValue and <= int.MaxValue)
             {
                 list.Add((int)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Long"))
+            else if (keyValue.Type.ToString().Equals("Integer"))
             {
                 list.Add((long)keyValue);
             }
@@ -100,11 +101,11 @@ public static class ObjectExtension
                 {
                     map.Put(keyValue.Key, (string)keyValue.Value);
                 }
-                else if (keyValue.Value.Type.ToString().Equals("Integer"))
+                else if (keyValue.Value.Type.ToString().Equals("Integer") && (long)keyValue.Value is >= int.MinValue and <= int.MaxValue)
                 {
                     map.Put(keyValue.Key, (int)keyValue.Value);
                 }
-                else if (keyValue.Value.Type.ToString().Equals("Long"))
+                else if (keyValue.Value.Type.ToString().Equals("Integer"))
                 {
                     map.Put(keyValue.Key, (long)keyValue.Value);
                 }
@@ -142,11 +143,11 @@ public static class ObjectExtension
                     {
                         iDictionary.Add(keyValue.Key, (string)keyValue.Value);
                     }
-                    else if (keyValue.Value.Type.ToString().Equals("Integer"))
+                    else if (keyValue.Value.Type.ToString().Equals("Integer") && (long)keyValue.Value is >= int.MinValue and <= int.MaxValue)
                     {
                         iDictionary.Add(keyValue.Key, (int)keyValue.Value);
                     }
-                    else if (keyValue.Value.Type.ToString().Equals("Long"))
+                    else if (keyValue.Value.Type.ToString().Equals("Integer"))
                     {
                         iDictionary.Add(keyValue.Key, (long)keyValue.Value);
                     }
@@ -185,11 +186,11 @@ public static class ObjectExtension
             {
                 list.Add((string)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Integer"))
+            else if (keyValue.Type.ToString().Equals("Integer") && (long)keyValue is >= int.MinValue and <= int.MaxValue)
             {
                 list.Add((int)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Long"))
+            else if (keyValue.Type.ToString().Equals("Integer"))
             {
                 list.Add((long)keyValue);
             }
@@ -217,7 +218,7 @@ public static class ObjectExtension
     {
         if(properties != null)
         {
-            return JsonToDictionary( JObject.Parse (properties.ToJsonObject()?.ToString()));
+            return JsonToDictionary( JsonConvert.DeserializeObject<JObject> (properties.ToJsonObject()?.ToString(), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }));
         }
         return null;
     }
