@@ -221,12 +221,12 @@ public class GainsightPXTests : IDisposable
     {
         Initialize();
         var date = new DateTime(2024, 1, 2, 3, 4, 5);
-        GainsightPX.SetGlobalContext(new Dictionary<string, object> { ["source"] = "ctx", ["n"] = 3, ["ratio"] = 0.5, ["beta"] = true, ["since"] = date });
+        GainsightPX.SetGlobalContext(new Dictionary<string, object> { ["source"] = "ctx", ["n"] = 3, ["ratio"] = 0.5, ["beta"] = true, ["since"] = date, ["at"] = 1700000000000L });
 
         Assert.True(GainsightPX.HasGlobalContextKey("ratio"));
         JObject properties = SentProperties("Tapped", new Dictionary<string, object> { ["source"] = "own" });
-        Assert.Equal(("own", 3.0, 0.5, true, date.ToString()),
-            ((string)properties["source"], (double)properties["n"], (double)properties["ratio"], (bool)properties["beta"], (string)properties["since"]));
+        Assert.Equal(("own", 3.0, 0.5, true, date.ToString(), 1700000000000.0),
+            ((string)properties["source"], (double)properties["n"], (double)properties["ratio"], (bool)properties["beta"], (string)properties["since"], (double?)properties["at"]));
     }
 
     [Fact]

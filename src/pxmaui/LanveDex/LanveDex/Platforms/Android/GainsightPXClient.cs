@@ -181,9 +181,9 @@ namespace LanveDex
                         {
                             globalContext.PutString(kv.Key, str);
                         }
-                        else if (kv.Value is int intValue)
+                        else if (kv.Value is int or long)
                         {
-                            globalContext.PutNumber(kv.Key, intValue);
+                            globalContext.PutNumber(kv.Key, Convert.ToDouble(kv.Value));
                         }
                         else if (kv.Value is double doubleValue)
                         {
