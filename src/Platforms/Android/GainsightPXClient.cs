@@ -95,7 +95,7 @@ namespace LanveDex
 			androidInstance?.SetEnable(false);
         }
 
-		public string GetLibraryVerion()
+		public string GetLibraryVersion()
 		{
 			return "1.12.1";
 		}

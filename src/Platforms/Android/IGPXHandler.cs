@@ -7,7 +7,7 @@ internal interface IGPXHandler: IGPXDriver
     void Initialize(PXConfiguration configuration, Action<string, Dictionary<string, object>, string> completionBlock = null, Action<PXEngagementMetaData> engagementCallback = null);
     void HardReset();
     void DebugLogsWithEnable(bool enable);
-    String GetLibraryVerion();
+    String GetLibraryVersion();
     void Enable();
     void Disable();
     void EnableEngagements(bool enabled);

@@ -5,7 +5,7 @@ using System;
 
 namespace LanveDex
 {
-    public static class DateCoverter
+    public static class DateConverter
     {
 #if __IOS__
         public static NSDate DateTimeToNSDate(this DateTime date)
