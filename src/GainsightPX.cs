@@ -53,7 +53,7 @@ namespace LanveDex
         public static void Identify(string userID, Action<String, Dictionary<string, Object>, string> completionBlock = null)
         {
             User user = new User(userID);
-            Identify(user, (Account)null, completionBlock);
+            Identify(user, null, completionBlock);
         }
 
         /// <summary>
@@ -79,8 +79,7 @@ namespace LanveDex
 
                     if (value is DateTime date)
                     {
-                        string dateAsString = date.ToString();
-                        properties[key] = dateAsString;
+                        properties[key] = date.ToString();
                     }
                 }
             }

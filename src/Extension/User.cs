@@ -48,10 +48,7 @@ public class User
     {
         if (firstDateValue is long milliseconds)
         {
-            var utcDateTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            var dateTimeWithMilliseconds = utcDateTime.AddMilliseconds(milliseconds);
-            var localDateTime = dateTimeWithMilliseconds.ToLocalTime();
-            FirstVisitDate = localDateTime;
+            FirstVisitDate = DateTime.UnixEpoch.AddMilliseconds(milliseconds).ToLocalTime();
         }
         else if(firstDateValue is string dateString){
 

@@ -22,8 +22,7 @@ namespace LanveDex
 			//Account putEmployees(long employees);
 			if (Xaccount.NumberOfEmployees != null)
 			{
-				long lgnumberOfEmployees = (long)Xaccount.NumberOfEmployees;
-				account.PutEmployees(lgnumberOfEmployees);
+				account.PutEmployees(Xaccount.NumberOfEmployees.Value);
 			}
 
 			//Account putSubscriptionId(String subscriptionId);
@@ -89,15 +88,13 @@ namespace LanveDex
 			//Account putLatitude(double latitude);
 			if (Xaccount.Latitude != null)
 			{
-				double dblatitude = (double)Xaccount.Latitude;
-				account.PutLatitude(dblatitude);
+				account.PutLatitude(Xaccount.Latitude.Value);
 			}
 
 			//Account putLongitude(double longitude);
 			if (Xaccount.Longitude != null)
 			{
-				double dblongitude = (double)Xaccount.Longitude;
-				account.PutLongitude(dblongitude);
+				account.PutLongitude(Xaccount.Longitude.Value);
 			}
 
 			//Account putSfdcContactId(String sfdcContactId);

@@ -52,8 +52,7 @@ namespace LanveDex
 			//User putSignUpDate(Date signUpDate)
 			if (Xuser.SignUpDate != null)
 			{
-				DateTime dtsignupdate = (DateTime)Xuser.SignUpDate;
-				user.PutSignUpDate(dtsignupdate.ConvertToDate());
+				user.PutSignUpDate(Xuser.SignUpDate.Value.ConvertToDate());
 			}
 
 			//User putTitle(String title)
@@ -115,15 +114,13 @@ namespace LanveDex
 			//User putLatitude(double latitude)
 			if (Xuser.Latitude != null)
 			{
-				double dblatitude = (double)Xuser.Latitude;
-				user.PutLatitude(dblatitude);
+				user.PutLatitude(Xuser.Latitude.Value);
 			}
 
 			//User putLongitude(double longitude)
 			if (Xuser.Longitude != null)
 			{
-				double dblongitude = (double)Xuser.Longitude;
-				user.PutLongitude(dblongitude);
+				user.PutLongitude(Xuser.Longitude.Value);
 			}
 
 			//User putTimeZone(String timeZone)
@@ -153,8 +150,7 @@ namespace LanveDex
 			//User putOrganizationDuns(long organizationDuns)
 			if (Xuser.OrganizationDuns != null)
 			{
-				long lgorganizationDuns = (long)Xuser.OrganizationDuns;
-				user.PutOrganizationDuns(lgorganizationDuns);
+				user.PutOrganizationDuns(Xuser.OrganizationDuns.Value);
 			}
 
 			//User putAccountId(String accountId)
@@ -164,8 +160,7 @@ namespace LanveDex
 			//User putFirstVisitDate(Date firstVisitDate)
 			if (Xuser.FirstVisitDate != null)
 			{
-				DateTime dtfirstvisitdate = (DateTime)Xuser.FirstVisitDate;
-				user.PutFirstVisitDate(dtfirstvisitdate.ConvertToDate());
+				user.PutFirstVisitDate(Xuser.FirstVisitDate.Value.ConvertToDate());
 			}
 
 			//User putSfdcContactId(String sfdcContactId)

@@ -42,14 +42,14 @@ namespace LanveDex
                 activity = platformActivity;
             }
 
-            Com.Gainsight.PX.Mobile.GainsightPX.Builder mbuilder=new Com.Gainsight.PX.Mobile.GainsightPX.Builder(activity, configuration.ApiKey+',' +"MAU", handler);
+            Com.Gainsight.PX.Mobile.GainsightPX.Builder mbuilder=new Com.Gainsight.PX.Mobile.GainsightPX.Builder(activity, configuration.ApiKey + ",MAU", handler);
             mbuilder.TrackApplicationLifecycleEvents(configuration.TrackApplicationLifeCycleEvents);
             mbuilder.ShouldTrackTapEvents(configuration.ShouldTrackTapEvents);
             mbuilder.ShouldReportIssuesToServer(configuration.ReportTrackingIssues);
             mbuilder.RecordScreenViews(configuration.RecordScreenViews);
             mbuilder.TrackApplicationCrash(configuration.EnableCrashReporting);
-            mbuilder.ConnectionTimeout((long)1, TimeUnit.Seconds);
-            mbuilder.ReadTimeout((long)1, TimeUnit.Seconds);
+            mbuilder.ConnectionTimeout(1, TimeUnit.Seconds);
+            mbuilder.ReadTimeout(1, TimeUnit.Seconds);
             mbuilder.MaxQueueSize(configuration.MaxQueueSize);
             mbuilder.FlushQueueSize(configuration.FlushQueueSize);
             mbuilder.FlushInterval(configuration.FlushInterval, TimeUnit.Seconds);
@@ -195,8 +195,7 @@ namespace LanveDex
                         }
                         else if (kv.Value is DateTime date)
                         {
-                            string dateAsString = date.ToString();
-                            globalContext.PutString(kv.Key, dateAsString);
+                            globalContext.PutString(kv.Key, date.ToString());
                         }
                     }
                 }

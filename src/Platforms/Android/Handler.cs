@@ -28,7 +28,7 @@ namespace LanveDex
                 Dictionary<string, Object> propertiesKVP = properties.ValueMapToDictionary();
                 if (error != null)
                 {
-                    errorMessage = (String)error;
+                    errorMessage = error;
                 }
                 invoked = true;
                 handler(functionName ?? "", propertiesKVP, errorMessage);

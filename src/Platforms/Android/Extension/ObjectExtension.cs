@@ -37,8 +37,7 @@ public static class ObjectExtension
                     }
                     else if (keyValue.Value is DateTime dateTime)
                     {
-                        string s = dateTime.ToString();
-                        iDictionary.Add(keyValue.Key, s);
+                        iDictionary.Add(keyValue.Key, dateTime.ToString());
                     }
                     else if (keyValue.Value is JObject jsonObject)
                     {
