@@ -25,7 +25,7 @@ namespace LanveDex
                     parsedScreenEvent = new ScreenEvent(engagementMetaData.Scope.ScreenName() ?? "", engagementMetaData.Scope.ScreenClass());
                 }
                 Dictionary<string, object> parsedParams = engagementMetaData.Params.ValueMapToDictionary();
-                PXEngagementMetaData PXEngagementMetaData = new PXEngagementMetaData(engagementMetaData.EngagementId ?? "")
+                PXEngagementMetaData metaData = new PXEngagementMetaData(engagementMetaData.EngagementId ?? "")
                 {
                     EngagementName = engagementMetaData.EngagementName,
                     ActionText = engagementMetaData.ActionText,
@@ -34,7 +34,7 @@ namespace LanveDex
                     Scope = parsedScreenEvent,
                     Params = parsedParams,
                 };
-                handler(PXEngagementMetaData);
+                handler(metaData);
             }
             return true;
         }

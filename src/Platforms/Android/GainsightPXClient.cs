@@ -22,17 +22,17 @@ namespace LanveDex
         public void Initialize(PXConfiguration configuration, Action<String, Dictionary<string, Object>, string> completionBlock=null, Action<PXEngagementMetaData> engagementCallback = null)
         {
             Handler handler = new Handler("Initialize", completionBlock);
-            Com.Gainsight.PX.Mobile.LogLevel AndroidLogLevel = Com.Gainsight.PX.Mobile.LogLevel.None;
+            Com.Gainsight.PX.Mobile.LogLevel androidLogLevel = Com.Gainsight.PX.Mobile.LogLevel.None;
             switch (configuration.LogLevel)
             {
                 case XLogLevel.DEBUG:
-                    AndroidLogLevel = Com.Gainsight.PX.Mobile.LogLevel.Debug;
+                    androidLogLevel = Com.Gainsight.PX.Mobile.LogLevel.Debug;
                     break;
                 case XLogLevel.INFO:
-                    AndroidLogLevel = Com.Gainsight.PX.Mobile.LogLevel.Info;
+                    androidLogLevel = Com.Gainsight.PX.Mobile.LogLevel.Info;
                     break;
                 case XLogLevel.VERBOSE:
-                    AndroidLogLevel = Com.Gainsight.PX.Mobile.LogLevel.Verbose;
+                    androidLogLevel = Com.Gainsight.PX.Mobile.LogLevel.Verbose;
                     break;
             }
             Android.Content.Context activity = Android.App.Application.Context;
@@ -54,7 +54,7 @@ namespace LanveDex
             mbuilder.FlushQueueSize(configuration.FlushQueueSize);
             mbuilder.FlushInterval(configuration.FlushInterval, TimeUnit.Seconds);
             mbuilder.EngagementCallback(new EngagementCallback(engagementCallback));
-            mbuilder.LogLevel(AndroidLogLevel);
+            mbuilder.LogLevel(androidLogLevel);
             
             if (configuration.Proxy!=null)
             {

@@ -41,11 +41,11 @@ public static class ObjectExtension
                     }
                     else if (keyValue.Value is JObject jsonObject)
                     {
-                        iDictionary.Add(keyValue.Key, ToIDictionaryWithJavaObject(jsonObject));
+                        iDictionary.Add(keyValue.Key, ToValueMap(jsonObject));
                     }
                     else if (keyValue.Value is JArray jsonArray)
                     {
-                        iDictionary.Add(keyValue.Key, ToIDictionaryWithJavaObject(jsonArray));
+                        iDictionary.Add(keyValue.Key, ToArrayList(jsonArray));
                     }
                 }
             }
@@ -53,7 +53,7 @@ public static class ObjectExtension
         return iDictionary;
     }
 
-    private static ArrayList ToIDictionaryWithJavaObject(JArray jArray)
+    private static ArrayList ToArrayList(JArray jArray)
     {
         ArrayList list = new();
         foreach(var  keyValue in jArray) 
@@ -80,16 +80,16 @@ public static class ObjectExtension
             }
             else if (keyValue is JObject)
             {
-                list.Add(ToIDictionaryWithJavaObject((JObject)keyValue));
+                list.Add(ToValueMap((JObject)keyValue));
             }
             else if (keyValue is JArray)
             {
-                list.Add(ToIDictionaryWithJavaObject((JArray)keyValue));
+                list.Add(ToArrayList((JArray)keyValue));
             }
         }
         return list;
     }
-    private static ValueMap ToIDictionaryWithJavaObject(JObject jObject)
+    private static ValueMap ToValueMap(JObject jObject)
     {
         ValueMap map = new();
         foreach (KeyValuePair<string,JToken?> keyValue in jObject)
@@ -118,11 +118,11 @@ public static class ObjectExtension
                 }
                 else if (keyValue.Value is JObject)
                 {
-                    map.Put(keyValue.Key, ToIDictionaryWithJavaObject((JObject)keyValue.Value));
+                    map.Put(keyValue.Key, ToValueMap((JObject)keyValue.Value));
                 }
                 else if (keyValue.Value is JArray)
                 {
-                    map.Put(keyValue.Key, ToIDictionaryWithJavaObject((JArray)keyValue.Value));
+                    map.Put(keyValue.Key, ToArrayList((JArray)keyValue.Value));
                 }
             }
         }
@@ -164,7 +164,7 @@ public static class ObjectExtension
                     }
                     else if (keyValue.Value is JArray)
                     {
-                        iDictionary.Add(keyValue.Key, JsonToDictionary((JArray)keyValue.Value));
+                        iDictionary.Add(keyValue.Key, JsonToList((JArray)keyValue.Value));
                     }
                     else
                     {
@@ -176,7 +176,7 @@ public static class ObjectExtension
         return iDictionary;
     }
 
-    internal static List<object> JsonToDictionary(JArray jArray)
+    internal static List<object> JsonToList(JArray jArray)
     {
         List<object> list = new List<object>();
         foreach (var keyValue in jArray)
@@ -207,7 +207,7 @@ public static class ObjectExtension
             }
             else if (keyValue is JArray)
             {
-                list.Add(JsonToDictionary((JArray) keyValue));
+                list.Add(JsonToList((JArray) keyValue));
             }
         }
         return list;
