@@ -65,7 +65,7 @@ namespace LanveDex
 
 			//User putScore(double score)
 			if (Xuser.Score != null)
-			{ user.PutScore((double)Xuser.Score); }
+			{ user.PutScore(Xuser.Score.Value); }
 
 			//User putSubscriptionId(String subscriptionId)
 			if (Xuser.SubscriptionId != null)

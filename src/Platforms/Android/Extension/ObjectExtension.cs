@@ -78,13 +78,13 @@ public static class ObjectExtension
             {
                 list.Add((bool)keyValue);
             }
-            else if (keyValue is JObject)
+            else if (keyValue is JObject jsonObject)
             {
-                list.Add(ToValueMap((JObject)keyValue));
+                list.Add(ToValueMap(jsonObject));
             }
-            else if (keyValue is JArray)
+            else if (keyValue is JArray jsonArray)
             {
-                list.Add(ToArrayList((JArray)keyValue));
+                list.Add(ToArrayList(jsonArray));
             }
         }
         return list;
@@ -116,13 +116,13 @@ public static class ObjectExtension
                 {
                     map.Put(keyValue.Key, (bool)keyValue.Value);
                 }
-                else if (keyValue.Value is JObject)
+                else if (keyValue.Value is JObject jsonObject)
                 {
-                    map.Put(keyValue.Key, ToValueMap((JObject)keyValue.Value));
+                    map.Put(keyValue.Key, ToValueMap(jsonObject));
                 }
-                else if (keyValue.Value is JArray)
+                else if (keyValue.Value is JArray jsonArray)
                 {
-                    map.Put(keyValue.Key, ToArrayList((JArray)keyValue.Value));
+                    map.Put(keyValue.Key, ToArrayList(jsonArray));
                 }
             }
         }
@@ -162,9 +162,9 @@ public static class ObjectExtension
                     {
                         iDictionary.Add(keyValue.Key, JsonToDictionary(jsonObject));
                     }
-                    else if (keyValue.Value is JArray)
+                    else if (keyValue.Value is JArray jsonArray)
                     {
-                        iDictionary.Add(keyValue.Key, JsonToList((JArray)keyValue.Value));
+                        iDictionary.Add(keyValue.Key, JsonToList(jsonArray));
                     }
                     else
                     {
@@ -201,13 +201,13 @@ public static class ObjectExtension
             {
                 list.Add((bool)keyValue);
             }
-            else if (keyValue is JObject)
+            else if (keyValue is JObject jsonObject)
             {
-                list.Add(JsonToDictionary((JObject)keyValue));
+                list.Add(JsonToDictionary(jsonObject));
             }
-            else if (keyValue is JArray)
+            else if (keyValue is JArray jsonArray)
             {
-                list.Add(JsonToList((JArray) keyValue));
+                list.Add(JsonToList(jsonArray));
             }
         }
         return list;
