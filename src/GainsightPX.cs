@@ -28,11 +28,11 @@ namespace LanveDex
         public static void Initialize(IGPXDriver handler, PXConfiguration configuration, Action<String, Dictionary<string, Object>, string> completionBlock = null,
                 Action<PXEngagementMetaData> engagementCallback = null)
         {
-            if (!(handler is IGPXHandler))
+            if (!(handler is IGPXHandler driver))
             {
                 throw new System.Exception("Please use the correct IGPXDriverFactory.Build() to provide a correct IGPXDriver instance");
             }
-            instance = (IGPXHandler)handler;
+            instance = driver;
             instance?.Initialize(configuration, completionBlock, engagementCallback);
         }
 
