@@ -58,23 +58,23 @@ public static class ObjectExtension
         ArrayList list = new();
         foreach(var  keyValue in jArray) 
         {
-            if (keyValue.Type.ToString().Equals("String"))
+            if (keyValue.Type == JTokenType.String)
             {
                 list.Add((string)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Integer") && (long)keyValue is >= int.MinValue and <= int.MaxValue)
+            else if (keyValue.Type == JTokenType.Integer && (long)keyValue is >= int.MinValue and <= int.MaxValue)
             {
                 list.Add((int)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Integer"))
+            else if (keyValue.Type == JTokenType.Integer)
             {
                 list.Add((long)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Float"))
+            else if (keyValue.Type == JTokenType.Float)
             {
                 list.Add((float)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Boolean"))
+            else if (keyValue.Type == JTokenType.Boolean)
             {
                 list.Add((bool)keyValue);
             }
@@ -96,23 +96,23 @@ public static class ObjectExtension
         {
             if (keyValue.Value != null)
             {
-                if (keyValue.Value.Type.ToString().Equals("String"))
+                if (keyValue.Value.Type == JTokenType.String)
                 {
                     map.Put(keyValue.Key, (string)keyValue.Value);
                 }
-                else if (keyValue.Value.Type.ToString().Equals("Integer") && (long)keyValue.Value is >= int.MinValue and <= int.MaxValue)
+                else if (keyValue.Value.Type == JTokenType.Integer && (long)keyValue.Value is >= int.MinValue and <= int.MaxValue)
                 {
                     map.Put(keyValue.Key, (int)keyValue.Value);
                 }
-                else if (keyValue.Value.Type.ToString().Equals("Integer"))
+                else if (keyValue.Value.Type == JTokenType.Integer)
                 {
                     map.Put(keyValue.Key, (long)keyValue.Value);
                 }
-                else if (keyValue.Value.Type.ToString().Equals("Float"))
+                else if (keyValue.Value.Type == JTokenType.Float)
                 {
                     map.Put(keyValue.Key, (float)keyValue.Value);
                 }
-                else if (keyValue.Value.Type.ToString().Equals("Boolean"))
+                else if (keyValue.Value.Type == JTokenType.Boolean)
                 {
                     map.Put(keyValue.Key, (bool)keyValue.Value);
                 }
@@ -138,23 +138,23 @@ public static class ObjectExtension
             {
                 if (keyValue.Value != null)
                 {
-                    if (keyValue.Value.Type.ToString().Equals("String"))
+                    if (keyValue.Value.Type == JTokenType.String)
                     {
                         iDictionary.Add(keyValue.Key, (string)keyValue.Value);
                     }
-                    else if (keyValue.Value.Type.ToString().Equals("Integer") && (long)keyValue.Value is >= int.MinValue and <= int.MaxValue)
+                    else if (keyValue.Value.Type == JTokenType.Integer && (long)keyValue.Value is >= int.MinValue and <= int.MaxValue)
                     {
                         iDictionary.Add(keyValue.Key, (int)keyValue.Value);
                     }
-                    else if (keyValue.Value.Type.ToString().Equals("Integer"))
+                    else if (keyValue.Value.Type == JTokenType.Integer)
                     {
                         iDictionary.Add(keyValue.Key, (long)keyValue.Value);
                     }
-                    else if (keyValue.Value.Type.ToString().Equals("Float"))
+                    else if (keyValue.Value.Type == JTokenType.Float)
                     {
                         iDictionary.Add(keyValue.Key, (float)keyValue.Value);
                     }
-                    else if (keyValue.Value.Type.ToString().Equals("Boolean"))
+                    else if (keyValue.Value.Type == JTokenType.Boolean)
                     {
                         iDictionary.Add(keyValue.Key, (bool)keyValue.Value);
                     }
@@ -181,23 +181,23 @@ public static class ObjectExtension
         List<object> list = new List<object>();
         foreach (var keyValue in jArray)
         {
-            if (keyValue.Type.ToString().Equals("String"))
+            if (keyValue.Type == JTokenType.String)
             {
                 list.Add((string)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Integer") && (long)keyValue is >= int.MinValue and <= int.MaxValue)
+            else if (keyValue.Type == JTokenType.Integer && (long)keyValue is >= int.MinValue and <= int.MaxValue)
             {
                 list.Add((int)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Integer"))
+            else if (keyValue.Type == JTokenType.Integer)
             {
                 list.Add((long)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Float"))
+            else if (keyValue.Type == JTokenType.Float)
             {
                 list.Add((float)keyValue);
             }
-            else if (keyValue.Type.ToString().Equals("Boolean"))
+            else if (keyValue.Type == JTokenType.Boolean)
             {
                 list.Add((bool)keyValue);
             }
