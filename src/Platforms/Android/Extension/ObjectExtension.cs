@@ -56,33 +56,33 @@ public static class ObjectExtension
     private static ArrayList ToArrayList(JArray jArray)
     {
         ArrayList list = new();
-        foreach(var  keyValue in jArray) 
+        foreach(var token in jArray) 
         {
-            if (keyValue.Type == JTokenType.String)
+            if (token.Type == JTokenType.String)
             {
-                list.Add((string)keyValue);
+                list.Add((string)token);
             }
-            else if (keyValue.Type == JTokenType.Integer && (long)keyValue is >= int.MinValue and <= int.MaxValue)
+            else if (token.Type == JTokenType.Integer && (long)token is >= int.MinValue and <= int.MaxValue)
             {
-                list.Add((int)keyValue);
+                list.Add((int)token);
             }
-            else if (keyValue.Type == JTokenType.Integer)
+            else if (token.Type == JTokenType.Integer)
             {
-                list.Add((long)keyValue);
+                list.Add((long)token);
             }
-            else if (keyValue.Type == JTokenType.Float)
+            else if (token.Type == JTokenType.Float)
             {
-                list.Add((float)keyValue);
+                list.Add((float)token);
             }
-            else if (keyValue.Type == JTokenType.Boolean)
+            else if (token.Type == JTokenType.Boolean)
             {
-                list.Add((bool)keyValue);
+                list.Add((bool)token);
             }
-            else if (keyValue is JObject jsonObject)
+            else if (token is JObject jsonObject)
             {
                 list.Add(ToValueMap(jsonObject));
             }
-            else if (keyValue is JArray jsonArray)
+            else if (token is JArray jsonArray)
             {
                 list.Add(ToArrayList(jsonArray));
             }
@@ -179,33 +179,33 @@ public static class ObjectExtension
     internal static List<object> JsonToList(JArray jArray)
     {
         List<object> list = new List<object>();
-        foreach (var keyValue in jArray)
+        foreach (var token in jArray)
         {
-            if (keyValue.Type == JTokenType.String)
+            if (token.Type == JTokenType.String)
             {
-                list.Add((string)keyValue);
+                list.Add((string)token);
             }
-            else if (keyValue.Type == JTokenType.Integer && (long)keyValue is >= int.MinValue and <= int.MaxValue)
+            else if (token.Type == JTokenType.Integer && (long)token is >= int.MinValue and <= int.MaxValue)
             {
-                list.Add((int)keyValue);
+                list.Add((int)token);
             }
-            else if (keyValue.Type == JTokenType.Integer)
+            else if (token.Type == JTokenType.Integer)
             {
-                list.Add((long)keyValue);
+                list.Add((long)token);
             }
-            else if (keyValue.Type == JTokenType.Float)
+            else if (token.Type == JTokenType.Float)
             {
-                list.Add((float)keyValue);
+                list.Add((float)token);
             }
-            else if (keyValue.Type == JTokenType.Boolean)
+            else if (token.Type == JTokenType.Boolean)
             {
-                list.Add((bool)keyValue);
+                list.Add((bool)token);
             }
-            else if (keyValue is JObject jsonObject)
+            else if (token is JObject jsonObject)
             {
                 list.Add(JsonToDictionary(jsonObject));
             }
-            else if (keyValue is JArray jsonArray)
+            else if (token is JArray jsonArray)
             {
                 list.Add(JsonToList(jsonArray));
             }
