@@ -33,7 +33,7 @@ namespace LanveDex
                 throw new System.Exception("Please use the correct IGPXDriverFactory.Build() to provide a correct IGPXDriver instance");
             }
             instance = driver;
-            instance?.Initialize(configuration, completionBlock, engagementCallback);
+            instance.Initialize(configuration, completionBlock, engagementCallback);
         }
 
         public static void HardReset()
